@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Dead_Win : Window_Op
+{
+
+    private void Start()
+    {
+        Invoke("ReStartScene", 3f);
+    }
+}
