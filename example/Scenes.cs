@@ -1,0 +1,171 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// Builds the game's scenes in code, as Unity would load them: scene 0 is the main menu, every
+// other index the level. Only the objects that the scripts look up, by the names they use.
+public static class Scenes
+{
+    public const int LastScene = 19;
+    static GameObject Prefabs;
+
+    public static void Register()
+    {
+        Engine.AddScene(0, MainMenu);
+        for (int i = 1; i <= LastScene; i++)
+        {
+            int index = i;
+            Engine.AddScene(index, () => Level(index));
+        }
+    }
+
+    static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        go.transform.localPosition = new Vector3(x, y, z);
+        return go;
+    }
+
+    static GameObject Inactive(GameObject go)
+    {
+        go.SetActive(false);
+        return go;
+    }
+
+    static BoxCollider Box(GameObject go, float width, float height, float depth = 2)
+    {
+        var box = go.AddComponent<BoxCollider>();
+        box.center = new Vector3(0, height / 2, 0);
+        box.size = new Vector3(width, height, depth);
+        return box;
+    }
+
+    static T With<T>(GameObject go) where T : Component, new()
+    {
+        go.AddComponent<Animator>();
+        return go.AddComponent<T>();
+    }
+
+    // A blank sound: an AudioSource that Des removes after its time.
+    static GameObject Sound(string name)
+    {
+        GameObject go = Obj(name, Prefabs);
+        go.AddComponent<AudioSource>();
+        go.AddComponent<Des>().time = 1;
+        return go;
+    }
+
+    // Every sound field of a script gets its own blank sound prefab.
+    static void Sounds(Component c)
+    {
+        foreach (var field in c.GetType().GetFields())
+        {
+            if (field.FieldType == typeof(GameObject) && field.Name.Contains("Audio")) field.SetValue(c, Sound(field.Name));
+        }
+    }
+
+    static void MainMenu()
+    {
+        Prefabs = Inactive(Obj("Prefabs"));
+        GameObject ui = Obj("主界面UI");
+        var show = ui.AddComponent<Main_ButtonShow>();
+        show.Button1 = Obj("Button1", ui);
+        show.Button2 = Obj("Button2", ui);
+        show.Button3 = Obj("Button3", ui);
+        show.Topic = Obj("Topic", ui);
+        foreach (GameObject b in new[] { show.Button1, show.Button2, show.Button3, show.Topic }) b.AddComponent<Animator>();
+        Sounds(ui.AddComponent<Main_Op>());
+        Inactive(Obj("确认覆盖存档窗口", Obj("窗口", ui))).AddComponent<Animator>();
+        Inactive(Obj("黑屏", Obj("黑屏", ui))).AddComponent<Animator>();
+
+        GameObject hero = Obj("Hero_Main");
+        hero.AddComponent<Animator>();
+        var ani = hero.AddComponent<Hero_MainAni>();
+        ani.Sword1 = Obj("Sword1", hero);
+        ani.Sword2 = Inactive(Obj("Sword2", hero));
+
+        GameObject music = Obj("背景音乐", null, 0, 50);
+        music.tag = "Music";
+        music.AddComponent<SphereCollider>().isTrigger = true;
+        music.AddComponent<MusicController>();
+        music.AddComponent<AudioSource>();
+        music.AddComponent<AudioSource>();
+    }
+
+    static void Level(int index)
+    {
+        Prefabs = Inactive(Obj("Prefabs"));
+        GameObject ui = Obj("UI");
+        ui.AddComponent<System_Data>().SceneNum = index;
+        ui.AddComponent<Initialization>();
+        ui.AddComponent<TimeRecord>();
+        ui.AddComponent<UI_ImfShow>();
+        ui.AddComponent<ResetData>();
+
+        GameObject controls = Obj("操作界面", ui);
+        GameObject buttons = Obj("非移动操作", controls);
+        Obj("轻攻击按钮", buttons).AddComponent<Hero_ButtonControl2>();
+        Obj("重攻击按钮", buttons).AddComponent<Hero_ButtonControl2>();
+        Obj("跳跃按钮", buttons).AddComponent<Hero_ButtonControl3>();
+        Obj("闪避按钮", buttons).AddComponent<Hero_ButtonControl3>();
+        Obj("踢按钮", buttons).AddComponent<Hero_ButtonControl3>();
+        var stick = Obj("摇杆", Obj("移动操作", controls)).AddComponent<Hero_JoyStickControl>();
+        stick.viewport = (RectTransform)new GameObject("Viewport", typeof(RectTransform)).transform;
+        stick.viewport.parent = stick.transform;
+        stick.viewport.rect = new Rect(0, 0, 200, 200);
+        stick.content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform;
+        stick.content.parent = stick.viewport;
+
+        GameObject windows = Obj("窗口界面", ui);
+        Inactive(Obj("死亡窗口", windows)).AddComponent<Dead_Win>();
+        Inactive(Obj("确认退出窗口", windows)).AddComponent<Animator>();
+        Inactive(Obj("设置窗口", windows)).AddComponent<Animator>();
+        Inactive(Obj("确认重开窗口", windows)).AddComponent<Animator>();
+        With<BlackScreen>(Obj("黑屏", Obj("黑屏界面", ui)));
+
+        GameObject hud = Obj("静态界面", ui);
+        Obj("分数_Text", Obj("分数", hud)).AddComponent<Text>();
+        GameObject hp = Obj("血条", hud);
+        hp.AddComponent<Slider>();
+        hp.AddComponent<UI_HPline>();
+        GameObject hp2 = Obj("血条缓冲", hud);
+        hp2.AddComponent<Slider>();
+        hp2.AddComponent<UI_HPline2>();
+        Sounds(Obj("退出按钮", hud).AddComponent<Exit_Win>());
+        Sounds(Obj("设置按钮", hud).AddComponent<Option_Win>());
+        Sounds(Obj("重开按钮", hud).AddComponent<Restart_Win>());
+
+        GameObject hero = Obj("Hero");
+        hero.tag = "Hero";
+        hero.transform.rotation = Quaternion.Euler(0, 90, 0);
+        hero.AddComponent<Hero_Data>();
+        Sounds(hero.AddComponent<Hero_Control>());
+        hero.AddComponent<Hero_AniControl>();
+        hero.AddComponent<Rigidbody>().drag = 1;
+        Box(hero, 0.6f, 2, 0.6f);
+        Obj("HitPos_1(S_At)", hero, 0, 1, 0.8f);
+        Obj("HitPos_2(H_At)", hero, 0, 1, 1);
+        Obj("HitPos_3(S_Ch)", hero, 0, 1, 1);
+        Obj("HitPos_4(H_Ch)", hero, 0, 1);
+        Obj("HitPos_5(Kick)", hero, 0, 0.6f, 0.6f);
+        Obj("LandPos1", hero, 0, 0.05f, -0.25f);
+        Obj("LandPos2", hero, 0, 0.05f);
+        Obj("LandPos3", hero, 0, 0.05f, 0.25f);
+        Obj("TargetPos", hero, 0, 1.2f);
+        Obj("TargetPos2", hero, 0, 1.5f);
+        GameObject model = Obj("Model", hero);
+        model.AddComponent<Animator>();
+        model.AddComponent<AniStateChange>();
+        Sounds(model.AddComponent<Hero_OutputAudio>());
+
+        Obj("Main Camera").AddComponent<CameraFollow>();
+        Floor(-20, 200, 0);
+    }
+
+    static void Floor(float from, float to, float top)
+    {
+        GameObject floor = Obj("Floor", null, (from + to) / 2, top - 1);
+        floor.layer = (int)Layers.Floor;
+        Box(floor, to - from, 1, 4);
+    }
+}

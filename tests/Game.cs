@@ -1,0 +1,35 @@
+using UnityEngine;
+
+// Starts the game's scenes as the example builds them, and plays them through the stand-in's loop.
+public static class Game
+{
+    public static void Load(int scene)
+    {
+        Engine.Reset();
+        Scenes.Register();
+        Engine.LoadScene(scene);
+        Engine.Frame();
+    }
+
+    public static GameObject Hero => GameObject.Find("Hero");
+    public static Hero_Data HeroData => Hero.GetComponent<Hero_Data>();
+    public static System_Data System => GameObject.Find("UI").GetComponent<System_Data>();
+
+    public static T Get<T>(string path) => Program.Find(path).GetComponent<T>();
+
+    public static void Place(string path, float x, float y = 0)
+    {
+        Program.Find(path).transform.position = new Vector3(x, y, 0);
+        Engine.Frame();
+    }
+
+    public static void Hold(KeyCode key, float seconds)
+    {
+        Engine.KeyDown(key);
+        Engine.Run(seconds);
+        Engine.KeyUp(key);
+        Engine.Frame();
+    }
+
+    public static void Press(KeyCode key) => Hold(key, Engine.FrameTime);
+}
