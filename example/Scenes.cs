@@ -117,7 +117,7 @@ public static class Scenes
         stick.content.parent = stick.viewport;
 
         GameObject windows = Obj("窗口界面", ui);
-        Inactive(Obj("死亡窗口", windows)).AddComponent<Dead_Win>();
+        Sounds(Inactive(Obj("死亡窗口", windows)).AddComponent<Dead_Win>());
         Inactive(Obj("确认退出窗口", windows)).AddComponent<Animator>();
         Inactive(Obj("设置窗口", windows)).AddComponent<Animator>();
         Inactive(Obj("确认重开窗口", windows)).AddComponent<Animator>();
@@ -159,7 +159,30 @@ public static class Scenes
         Sounds(model.AddComponent<Hero_OutputAudio>());
 
         Obj("Main Camera").AddComponent<CameraFollow>();
-        Floor(-20, 200, 0);
+        Floor(-20, 230, 0);
+        Floor(230, 300, -10);
+
+        Enemy<Enemy_Basic>("Infantry", 1, 15);
+    }
+
+    // An enemy facing left (FaceDir 0), toward the hero's start.
+    static GameObject Enemy<T>(string name, int type, float x, GameObject parent = null) where T : Component, new()
+    {
+        GameObject enemy = Obj(name, parent, x);
+        enemy.tag = "Enemy";
+        enemy.transform.rotation = Quaternion.Euler(0, -90, 0);
+        enemy.AddComponent<Enemy_Data>().EnemyType = type;
+        Sounds(enemy.AddComponent<T>());
+        enemy.AddComponent<Enemy_AniControl>();
+        enemy.AddComponent<Rigidbody>().drag = 1;
+        Box(enemy, 0.6f, 2, 0.6f);
+        Obj("HitPos", enemy, 0, 1, 0.8f);
+        Obj("LandPos", enemy, 0, 0.05f);
+        GameObject model = Obj("Model", enemy);
+        model.AddComponent<Animator>();
+        model.AddComponent<ASChange_Enemy>();
+        Sounds(model.AddComponent<Enemy_OutputAudio>());
+        return enemy;
     }
 
     static void Floor(float from, float to, float top)

@@ -32,4 +32,21 @@ public static class Game
     }
 
     public static void Press(KeyCode key) => Hold(key, Engine.FrameTime);
+
+    // What an animation clip's event would do: the state goes back to targetState.
+    public static void ClipEnds(string model, int targetState = 0)
+    {
+        Program.Find(model).SendMessage("ChangeState", targetState);
+        Engine.Frame();
+    }
+
+    // The hero stands this far left of an enemy, facing it; the enemy stands still and does not strike back.
+    public static Enemy_Data Facing(string enemy, float distance = 1)
+    {
+        var data = Get<Enemy_Data>(enemy);
+        data.CanAttack = false;
+        data.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        Place("Hero", Program.Find(enemy).transform.position.x - distance);
+        return data;
+    }
 }

@@ -99,6 +99,7 @@ public class Hero_Control : MonoBehaviour
             Roll();
             Kick();
             //跳跃控制，包括二段跳
+            Jump_2();
             Jump();
             JumpAttack();
             //攻击控制
@@ -662,7 +663,7 @@ public class Hero_Control : MonoBehaviour
     /// <param name="Down"></param>
     public void Hurt(float damage, int Damage_dir, float Force, int Down)
     {
-        Data.HP -= 0;
+        Data.HP -= damage;
         if (Data.HP <= 0)
         {
             Data.IsDead = true;
