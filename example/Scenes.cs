@@ -163,6 +163,72 @@ public static class Scenes
         Floor(230, 300, -10);
 
         Enemy<Enemy_Basic>("Infantry", 1, 15);
+        Box(Obj("Wall", null, 33), 0.5f, 1).tag = "Wall";
+        Enemy<Enemy_Basic>("Infantry2", 2, 38);
+        Enemy<Enemy_Dunbing>("Dunbing", 5, 50);
+        Enemy<Enemy_Fubing>("Fubing", 4, 65);
+
+        GameObject arrow = Obj("Arrow", Prefabs);
+        Sounds(arrow.AddComponent<Arrow_Enemy>());
+        Projectile(arrow, true);
+        foreach (var archer in new[] { Enemy<Enemy_Gongbing>("Gongbing", 3, 80), Enemy<Enemy_EliteGongbing>("EliteGongbing", 8, 95) })
+        {
+            archer.GetComponent<Enemy_Gongbing>().Arrow = arrow;
+            archer.GetComponent<Enemy_Data>().AttackDis = 6;
+            Obj("LaunchPos", archer, 0, 1.5f, 0.5f);
+            Obj("Arrow", archer.transform.Find("Model").gameObject);
+        }
+
+        GameObject stone = Obj("Stone", Prefabs);
+        Sounds(stone.AddComponent<Stone_Enemy>());
+        Projectile(stone, false).radius = 0.3f;
+        Obj("Model", stone).AddComponent<Stone_Rotation>();
+        GameObject thrower = Enemy<Enemy_Toushibing>("Toushibing", 6, 110);
+        thrower.GetComponent<Enemy_Toushibing>().Stone = stone;
+        thrower.GetComponent<Enemy_Data>().AttackDis = 6;
+        thrower.GetComponent<Enemy_Data>().Damage2 = 15;
+        Obj("LaunchPos", thrower, 0, 2, 0.5f);
+        thrower.transform.Find("Model").gameObject.AddComponent<Toushibing_Stone>();
+        Obj("Stone", thrower.transform.Find("Model").gameObject);
+
+        GameObject story = Enemy<Enemy_Basic>("StoryEnemy", 1, 190);
+        var storyRun = story.AddComponent<Enemy_Story>();
+        storyRun.AppearType = 1;
+        storyRun.StoryRun = true;
+
+        GameObject boss = Enemy<Enemy_Taidaobing>("BOSS", 7, 215);
+        var taidaobing = boss.GetComponent<Enemy_Taidaobing>();
+        taidaobing.Flyingknight = Obj("Flyingknight", Prefabs);
+        Sounds(taidaobing.Flyingknight.AddComponent<Arrow_Enemy>());
+        taidaobing.Flyingknight.AddComponent<Flyingknight>();
+        Projectile(taidaobing.Flyingknight, true);
+        taidaobing.BaoqiEffect = Obj("BaoqiEffect", Prefabs);
+        taidaobing.BaoqiEffect.AddComponent<Des>();
+        taidaobing.BaoqiMaterial = new Material { name = "BaoqiMaterial" };
+        boss.GetComponent<Enemy_Data>().MaxHP = 300;
+        Obj("HitPos1", boss, 0, 1, 1);
+        Obj("HitPos2", boss, 0, 1, 1.5f);
+        Obj("HitPos3", boss, 0, 1);
+        Obj("LaunchPos", boss, 0, 1.5f, 0.5f);
+        Obj("BaoqiPos", boss);
+        Obj("Sword", boss.transform.Find("Model").gameObject).AddComponent<Renderer>().material = new Material { name = "Sword" };
+        GameObject bars = Obj("BOSS血条", boss);
+        for (int type = 0; type < 2; type++)
+        {
+            GameObject bar = Obj("BOSS血条" + type, bars);
+            bar.AddComponent<Slider>().value = 1;
+            bar.AddComponent<BOSS_HPline>().Type = type;
+        }
+    }
+
+    // A flying prefab: a small trigger sphere on a (kinematic) body.
+    static SphereCollider Projectile(GameObject go, bool kinematic)
+    {
+        go.AddComponent<Rigidbody>().isKinematic = kinematic;
+        var sphere = go.AddComponent<SphereCollider>();
+        sphere.isTrigger = true;
+        sphere.radius = 0.1f;
+        return sphere;
     }
 
     // An enemy facing left (FaceDir 0), toward the hero's start.

@@ -6,6 +6,7 @@ public static class Game
     public static void Load(int scene)
     {
         Engine.Reset();
+        Random.InitState(1);
         Scenes.Register();
         Engine.LoadScene(scene);
         Engine.Frame();
@@ -29,6 +30,12 @@ public static class Game
         Engine.Run(seconds);
         Engine.KeyUp(key);
         Engine.Frame();
+    }
+
+    // Runs frames until done, at most that many seconds.
+    public static void Until(System.Func<bool> done, float seconds = 5)
+    {
+        for (int i = 0; i < seconds / Engine.FrameTime && !done(); i++) Engine.Frame();
     }
 
     public static void Press(KeyCode key) => Hold(key, Engine.FrameTime);

@@ -22,6 +22,11 @@ namespace UnityEngine
         {
             if (obj is GameObject go) Engine.Kept.Add(go);
         }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return Engine.Active<T>().ToArray();
+        }
+
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             var map = new Dictionary<Object, Object>();
