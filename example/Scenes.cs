@@ -161,8 +161,27 @@ public static class Scenes
         Obj("Main Camera").AddComponent<CameraFollow>();
         Floor(-20, 230, 0);
         Floor(230, 300, -10);
+        var end = Obj("SceneChange", null, 250, -10).AddComponent<SceneChange>();
+        end.SceneNum = 19;
+        Box(end.gameObject, 1, 3).isTrigger = true;
 
+        var fruit = Obj("Fruit", null, 6);
+        Sounds(fruit.AddComponent<Fruit>());
+        Box(fruit, 0.5f, 0.5f).isTrigger = true;
         Enemy<Enemy_Basic>("Infantry", 1, 15);
+        GameObject woodBox = Obj("WoodBox", null, 25);
+        woodBox.tag = "Woodbox";
+        woodBox.AddComponent<Animator>();
+        Sounds(woodBox.AddComponent<WoodBox>());
+        Box(woodBox, 1, 1).isTrigger = true;
+        Box(Obj("Collider", woodBox), 1, 1);
+        Box(woodBox.transform.Find("Collider").gameObject, 1, 0.5f);
+        GameObject wood = Obj("Wood", null, 28);
+        wood.tag = "Wood";
+        Sounds(wood.AddComponent<Wood>());
+        Box(wood, 0.4f, 2);
+        Obj("Piece1", wood).AddComponent<Rigidbody>().isKinematic = true;
+        Obj("Piece2", wood, 0, 1).AddComponent<Rigidbody>().isKinematic = true;
         Box(Obj("Wall", null, 33), 0.5f, 1).tag = "Wall";
         Enemy<Enemy_Basic>("Infantry2", 2, 38);
         Enemy<Enemy_Dunbing>("Dunbing", 5, 50);
@@ -191,7 +210,39 @@ public static class Scenes
         thrower.transform.Find("Model").gameObject.AddComponent<Toushibing_Stone>();
         Obj("Stone", thrower.transform.Find("Model").gameObject);
 
-        GameObject story = Enemy<Enemy_Basic>("StoryEnemy", 1, 190);
+        var cave1 = Obj("Cave1").AddComponent<Cave1>();
+        cave1.Trigger1 = Obj("Trigger1", null, 170);
+        cave1.Trigger2 = Obj("Trigger2", null, 178);
+        cave1.EnemyGroup1 = Inactive(Obj("EnemyGroup1"));
+        cave1.EnemyGroup2 = Inactive(Obj("EnemyGroup2"));
+        Enemy<Enemy_Basic>("GroupEnemy", 1, 176, cave1.EnemyGroup1);
+        Door("Door1", Switch1("Switch1", 120), 123);
+        GameObject switch2 = Obj("Switch2", null, 130);
+        switch2.AddComponent<Switch_Data>().SwitchType = 2;
+        With<Switch2>(switch2);
+        Obj("LeftPos", switch2, -1, 0.3f);
+        Obj("RightPos", switch2, 1, 0.3f);
+        Door("Door2", switch2, 134);
+        var thorn = Obj("Thorn", null, 140).AddComponent<Thorn>();
+        thorn.Damage = 20;
+        Sounds(thorn);
+        Box(thorn.gameObject, 1, 0.5f).isTrigger = true;
+        GameObject ice = Obj("Ice", null, 152);
+        ice.AddComponent<Ice>();
+        Box(ice, 8, 0.5f).isTrigger = true;
+        var plain2 = Obj("Plain_2").AddComponent<Plain_2>();
+        plain2.Trigger = Obj("Trigger", null, 157);
+        plain2.Text = Inactive(Obj("教程文字", ui));
+        plain2.Text.AddComponent<Animator>();
+        plain2.Button = Obj("教程按钮", ui);
+        plain2.Button.AddComponent<Animator>();
+        GameObject snow = Obj("SnowSphere", null, 162, 0.5f);
+        snow.tag = "ActiveStone";
+        snow.AddComponent<Rigidbody>().drag = 1;
+        snow.AddComponent<SphereCollider>();
+        snow.AddComponent<SnowSphere>();
+
+        GameObject story = Enemy<Enemy_Basic>("StoryEnemy", 1, 190, cave1.EnemyGroup2);
         var storyRun = story.AddComponent<Enemy_Story>();
         storyRun.AppearType = 1;
         storyRun.StoryRun = true;
@@ -212,6 +263,24 @@ public static class Scenes
         Obj("LaunchPos", boss, 0, 1.5f, 0.5f);
         Obj("BaoqiPos", boss);
         Obj("Sword", boss.transform.Find("Model").gameObject).AddComponent<Renderer>().material = new Material { name = "Sword" };
+        var cave3 = Obj("Cave3").AddComponent<Cave3>();
+        cave3.Switch = Switch1("CaveSwitch", 200);
+        cave3.Enemy = Enemy<Enemy_Basic>("CaveEnemy", 1, 205);
+
+        var stage6 = Obj("Snowfield6").AddComponent<Snowfield6>();
+        stage6.BOSS = boss;
+        stage6.UI_VicItf = Inactive(Obj("胜利界面", ui));
+        foreach (string part in new[] { "BackGround", "Topic", "Score1", "Score2", "Time1", "Time2", "Button" })
+        {
+            GameObject text = Obj(part, stage6.UI_VicItf);
+            text.AddComponent<Animator>();
+            text.AddComponent<Text>();
+            typeof(Snowfield6).GetField(part).SetValue(stage6, text);
+        }
+        var victory = stage6.UI_VicItf.AddComponent<Vic_Imf>();
+        victory.Score = stage6.Score2;
+        victory.Time = stage6.Time2;
+
         GameObject bars = Obj("BOSS血条", boss);
         for (int type = 0; type < 2; type++)
         {
@@ -219,6 +288,30 @@ public static class Scenes
             bar.AddComponent<Slider>().value = 1;
             bar.AddComponent<BOSS_HPline>().Type = type;
         }
+    }
+
+    static GameObject Switch1(string name, float x)
+    {
+        GameObject go = Obj(name, null, x);
+        go.tag = "Switch";
+        go.AddComponent<Switch_Data>();
+        With<Switch1>(go);
+        Box(go, 0.4f, 1).isTrigger = true;
+        return go;
+    }
+
+    // A stone door that slides up (its forward) when its switch is on.
+    static void Door(string name, GameObject switchObject, float x)
+    {
+        GameObject door = Obj(name, null, x);
+        door.transform.rotation = Quaternion.Euler(-90, 0, 0);
+        var stone = door.AddComponent<SwitchStone1>();
+        stone.Switch = switchObject;
+        stone.Speed = 2;
+        Sounds(stone);
+        var box = door.AddComponent<BoxCollider>();
+        box.center = new Vector3(0, 0, 1.5f);
+        box.size = new Vector3(0.5f, 2, 3);
     }
 
     // A flying prefab: a small trigger sphere on a (kinematic) body.

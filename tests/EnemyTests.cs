@@ -170,12 +170,12 @@ public class EnemyTests
     public void StoryEnemyWalksForwardUntilItFindsTheHero()
     {
         Game.Load(1);
-        var enemy = Game.Get<Enemy_Data>("StoryEnemy");
+        var enemy = Game.Get<Enemy_Data>("EnemyGroup2/StoryEnemy");
+        Game.Place("Hero", 178.5f);
         Engine.Run(1);
         Assert.Equal(1, enemy.AniState);
         Assert.InRange(enemy.transform.position.x, 186.5f, 187.5f);
-        Game.Place("Hero", 182);
-        Engine.Frame();
+        Game.Until(() => enemy.HasFindHero);
         Assert.False(enemy.GetComponent<Enemy_Story>().StoryRun);
     }
 }
