@@ -74,6 +74,8 @@ public static class Scenes
         show.Button3 = Obj("Button3", ui);
         show.Topic = Obj("Topic", ui);
         foreach (GameObject b in new[] { show.Button1, show.Button2, show.Button3, show.Topic }) b.AddComponent<Animator>();
+        show.Button1.AddComponent<Image>();
+        show.Button1.AddComponent<ShapeButton>();
         Sounds(ui.AddComponent<Main_Op>());
         Inactive(Obj("确认覆盖存档窗口", Obj("窗口", ui))).AddComponent<Animator>();
         Inactive(Obj("黑屏", Obj("黑屏", ui))).AddComponent<Animator>();
@@ -90,6 +92,8 @@ public static class Scenes
         music.AddComponent<MusicController>();
         music.AddComponent<AudioSource>();
         music.AddComponent<AudioSource>();
+        music.AddComponent<Test>();
+        Obj("test2").AddComponent<test2>();
     }
 
     static void Level(int index)

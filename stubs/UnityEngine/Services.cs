@@ -58,7 +58,7 @@ namespace UnityEngine
             foreach (string line in File.ReadAllLines(Engine.PrefsFile))
             {
                 string[] part = line.Split('\t');
-                values[part[0]] = part[1] == "int" ? int.Parse(part[2]) : float.Parse(part[2], CultureInfo.InvariantCulture);
+                values[part[0]] = part[1] == "int" ? (object)int.Parse(part[2]) : float.Parse(part[2], CultureInfo.InvariantCulture);
             }
         }
 
