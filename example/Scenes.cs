@@ -178,8 +178,9 @@ public static class Scenes
         woodBox.AddComponent<Animator>();
         Sounds(woodBox.AddComponent<WoodBox>());
         Box(woodBox, 1, 1).isTrigger = true;
-        Box(Obj("Collider", woodBox), 1, 1);
-        Box(woodBox.transform.Find("Collider").gameObject, 1, 0.5f);
+        GameObject solid = Obj("Collider", woodBox);
+        Box(solid, 1, 1);
+        Box(solid, 1, 0.5f);
         GameObject wood = Obj("Wood", null, 28);
         wood.tag = "Wood";
         Sounds(wood.AddComponent<Wood>());
