@@ -11,7 +11,7 @@ public static class Program
 {
     public static void Main()
     {
-        Engine.PrefsFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Program", "PlayerPrefs.txt");
+        Engine.PrefsFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Program", "PlayerPrefs.txt");
         Directory.CreateDirectory(Path.GetDirectoryName(Engine.PrefsFile));
         Engine.Reset();
         Scenes.Register();
@@ -65,7 +65,7 @@ public static class Program
                 Engine.Frame();
                 break;
             case "show":
-                return Show(Find(word[1]));
+                return Show(Find(string.Join(" ", word.Skip(1))));
             default:
                 throw new FormatException();
         }
@@ -105,7 +105,7 @@ public static class Program
 
     static string Show(GameObject go)
     {
-        var text = new List<string> { $"{go.name}: active {go.activeSelf}, position {go.transform.position}, tag {go.tag}, layer {go.layer}" };
+        var text = new List<string> { $"{go.name}: active {go.activeSelf}, position {go.transform.position}, rotation {go.transform.rotation}, scale {go.transform.lossyScale}, tag {go.tag}, layer {go.layer}" };
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Transform) continue;

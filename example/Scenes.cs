@@ -77,6 +77,8 @@ public static class Scenes
         show.Button1.AddComponent<Image>();
         show.Button1.AddComponent<ShapeButton>();
         Sounds(ui.AddComponent<Main_Op>());
+        ui.AddComponent<Main_Init>();
+        ui.AddComponent<ResetData>();
         Inactive(Obj("确认覆盖存档窗口", Obj("窗口", ui))).AddComponent<Animator>();
         Inactive(Obj("黑屏", Obj("黑屏", ui))).AddComponent<Animator>();
 
@@ -206,6 +208,7 @@ public static class Scenes
         GameObject stone = Obj("Stone", Prefabs);
         Sounds(stone.AddComponent<Stone_Enemy>());
         Projectile(stone, false).radius = 0.3f;
+        stone.GetComponent<Rigidbody>().drag = 2;
         Obj("Model", stone).AddComponent<Stone_Rotation>();
         GameObject thrower = Enemy<Enemy_Toushibing>("Toushibing", 6, 110);
         thrower.GetComponent<Enemy_Toushibing>().Stone = stone;

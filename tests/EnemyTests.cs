@@ -133,7 +133,16 @@ public class EnemyTests
         Assert.Equal(85, Game.HeroData.HP);
         Assert.Equal("ActiveStone", stone.tag);
         Assert.False(stone.transform.Find("Model").GetComponent<Stone_Rotation>().CanRot);
-        Engine.Run(5);
+        Engine.Run(3);
+        var body = stone.GetComponent<Rigidbody>();
+        Assert.InRange(body.velocity.x, -0.1f, 0.1f);
+        Game.ClipEnds("Hero/Model");
+        Game.Place("Hero", stone.transform.position.x + 0.9f);
+        Game.Press(KeyCode.A);
+        Game.Press(KeyCode.I);
+        Engine.Run(0.4f);
+        Assert.True(body.velocity.x < -1);
+        Engine.Run(2);
         Assert.False(stone);
         Program.Find("Toushibing/Model").SendMessage("App");
         Assert.True(Program.Find("Toushibing/Model/Stone").activeSelf);

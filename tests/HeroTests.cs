@@ -193,6 +193,7 @@ public class HeroTests
         Assert.True(Game.HeroData.IsDead);
         Engine.Run(1.1f);
         Assert.True(Program.Find("UI/窗口界面/死亡窗口").activeSelf);
+        Assert.Equal(0, Game.Get<Slider>("UI/静态界面/血条").value);
         Engine.Run(3);
         Assert.Equal(100, Game.HeroData.HP);
         Assert.Equal(30, Game.System.Score);

@@ -90,16 +90,25 @@ public class MenuTests
         Engine.Run(0.05f);
         Assert.Equal(60, Game.System.Score);
         Game.System.NewScore = 10;
+        exit.SendMessage("Change_timescale", 0);
         exit.SendMessage("ChangeScene", 0);
         Engine.Frame();
         Assert.Equal(0, Engine.LoadedScene);
         Assert.Equal(50, PlayerPrefs.GetFloat("Score"));
         Assert.False(Game.Get<AudioSource>("背景音乐").isPlaying);
+        Program.Find("主界面UI").SendMessage("NewGame");
+        Program.Find("主界面UI").SendMessage("Cover_Yes");
+        Engine.Run(2.6f);
+        Assert.Equal(1, Engine.LoadedScene);
     }
 
     [Fact]
-    public void OClearsTheSave()
+    public void OClearsTheSaveInTheMenuAndTheLevel()
     {
+        Game.Load(0);
+        PlayerPrefs.SetInt("SceneNum", 3);
+        Game.Press(KeyCode.O);
+        Assert.Equal(0, PlayerPrefs.GetInt("SceneNum"));
         Game.Load(3);
         PlayerPrefs.SetFloat("Score", 5);
         PlayerPrefs.SetInt("Victory", 1);

@@ -166,6 +166,8 @@ namespace UnityEngine
 
         public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
+        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00}, {w:0.00})";
+
         public static Quaternion LookRotation(Vector3 forward)
         {
             Vector3 f = forward.normalized;

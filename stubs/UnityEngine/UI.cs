@@ -20,7 +20,14 @@ namespace UnityEngine.UI
 
     public class Slider : EventSystems.UIBehaviour
     {
-        public float value;
+        float Value;
+
+        // Kept within 0 and 1, as Unity's is.
+        public float value
+        {
+            get { return Value; }
+            set { Value = System.Math.Clamp(value, 0f, 1f); }
+        }
     }
 
     public class ScrollRect : EventSystems.UIBehaviour
