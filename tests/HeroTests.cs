@@ -27,6 +27,10 @@ public class HeroTests
     public void JumpThenOneDoubleJumpThenLandOnTheFloor()
     {
         Game.Load(1);
+        Engine.Run(4 * Engine.FrameTime);
+        Game.Press(KeyCode.K);
+        Assert.False(GameObject.Find("Audio_Land")); // the frame after the jump has no physics step: the feet still see the floor
+        Game.Load(1);
         Game.Press(KeyCode.K);
         Assert.Equal(2, Game.HeroData.State);
         Engine.Run(0.3f);
@@ -38,6 +42,7 @@ public class HeroTests
         float speed = Game.Hero.GetComponent<Rigidbody>().velocity.y;
         Game.Press(KeyCode.K);
         Assert.True(Game.Hero.GetComponent<Rigidbody>().velocity.y < speed);
+        Game.ClipEnds("Hero/Model", 3);
         Engine.Run(2);
         Assert.Equal(0, Game.HeroData.State);
         Assert.Equal(0, Game.Hero.transform.position.y, 2);

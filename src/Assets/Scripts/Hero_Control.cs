@@ -563,11 +563,11 @@ public class Hero_Control : MonoBehaviour
                 IsFloat = false;
                 if (Data.State == 2 || Data.State == 3 || Data.State == 4 || Data.State == 16)
                 {
-                    Data.State = 0;
                     if (Data.State != 2 && Data.State != 16)
                     {
                         Instantiate(Audio_Land, transform.position, transform.rotation);
                     }
+                    Data.State = 0;
                 }
 
                 if (HasJump_2)
@@ -586,11 +586,11 @@ public class Hero_Control : MonoBehaviour
                 IsFloat = false;
                 if (Data.State == 2 || Data.State == 3 || Data.State == 4 || Data.State == 16)
                 {
-                    Data.State = 0;
                     if (Data.State != 2 && Data.State != 16)
                     {
                         Instantiate(Audio_Land, transform.position, transform.rotation);
                     }
+                    Data.State = 0;
                 }
 
                 if (HasJump_2)
@@ -609,11 +609,11 @@ public class Hero_Control : MonoBehaviour
                 IsFloat = false;
                 if (Data.State == 2 || Data.State == 3 || Data.State == 4 || Data.State == 16)
                 {
-                    Data.State = 0;
                     if (Data.State != 2 && Data.State != 16)
                     {
                         Instantiate(Audio_Land, transform.position, transform.rotation);
                     }
+                    Data.State = 0;
                 }
 
                 if (HasJump_2)
