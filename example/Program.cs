@@ -28,7 +28,7 @@ public static class Program
                 if (word[0] == "quit") break;
                 Console.WriteLine(Run(word));
             }
-            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is NullReferenceException)
+            catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException || e is IndexOutOfRangeException || e is NullReferenceException)
             {
                 Console.WriteLine("? " + line + ": " + e.Message + "  (commands: down KEY, up KEY, press KEY, wait SECONDS, send PATH METHOD [INT], drag PATH X Y, show PATH, quit)");
             }
