@@ -72,40 +72,40 @@ public class Enemy_Basic : MonoBehaviour
             Data.HasFindHero=false;
             DetectDisX=Data.DetectDisX;
             DetectDisY=Data.DetectDisY;
-            Data.AniState=0;
+            Data.AniState=(int)AniStates.idle;
         }
     }
     protected void Run()
     {
         if(Data.CanMove==false || IsAttack==true)
         {
-            if(Data.AniState==1)
-                Data.AniState=0;
+            if(Data.AniState==(int)AniStates.walk)
+                Data.AniState=(int)AniStates.idle;
             return;
         }
         //如果主角和兵的水平距离大于最大攻击距离，则兵向主角趋近
-        if(Data.AniState==0 || Data.AniState==1 || Data.AniState==2)
+        if(Data.AniState==(int)AniStates.idle || Data.AniState==(int)AniStates.walk || Data.AniState==(int)AniStates.jump)
         {
             if(Mathf.Abs(DisWithHero.x)>Data.AttackDis)
             {
                 //改变兵的朝向
                 ChangeDir();
                 transform.Translate(Vector3.forward*Data.MoveSpeed*Time.deltaTime,Space.Self);
-                if(Data.AniState==0)
-                    Data.AniState=1;
+                if(Data.AniState==(int)AniStates.idle)
+                    Data.AniState=(int)AniStates.walk;
                 if(Data.CanJump==true)
                     AutoJump();
             }
             else
             {
-                if(Data.AniState==1)
-                    Data.AniState=0;
+                if(Data.AniState==(int)AniStates.walk)
+                    Data.AniState=(int)AniStates.idle;
             }
         }
     }
     protected void AutoJump()
     {
-        if(Data.CanJump==false || Data.AniState!=1 || HasJump==true || IsFloat==true)
+        if(Data.CanJump==false || Data.AniState!=(int)AniStates.walk || HasJump==true || IsFloat==true)
             return;
         int dir;
         if(FaceDir>0)
@@ -126,7 +126,7 @@ public class Enemy_Basic : MonoBehaviour
     }
     protected void Attack()
     {
-        if(Data.AniState!=0 && Data.AniState!=1)
+        if(Data.AniState!=(int)AniStates.idle && Data.AniState!=(int)AniStates.walk)
             return;
         if(AttackCount<AttackInterim ||Data.CanAttack==false)
             return;
@@ -134,12 +134,12 @@ public class Enemy_Basic : MonoBehaviour
         {
             ChangeDir();
             if(Random.Range(1,3)==1)
-                Data.AniState=6;
-            else Data.AniState=7;
+                Data.AniState=(int)AniStates.attack1;
+            else Data.AniState=(int)AniStates.attack2;
             AttackCount=0f;
             IsAttack=true;
             Invoke("IsAttackRecover",Data.AttackStay);
-            StartCoroutine(Damage(Data.Damage,DamageDelay,Data.AtForce_1,0,Data.AniState));
+            StartCoroutine(Damage(Data.Damage,DamageDelay,Data.AtForce_1,(int)DamageDowns.noDown,Data.AniState));
         }
     }
     public void Hurt(float damage,int Damage_dir,float Force,int Down)
@@ -150,7 +150,7 @@ public class Enemy_Basic : MonoBehaviour
         if(Data.HP<=0)
         {
             GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-            Data.AniState=4;//死亡状态
+            Data.AniState=(int)AniStates.lie1;//死亡状态
             Data.IsProtected=true;
             //不要碰撞盒 和音乐
             Invoke("des",3);
@@ -162,20 +162,20 @@ public class Enemy_Basic : MonoBehaviour
         else
         {
             //倒地判定
-            if(Down==0)
+            if(Down==(int)DamageDowns.noDown)
             {
                 GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-                if(Data.AniState==3)
+                if(Data.AniState==(int)AniStates.injure)
                 {
-                    Data.AniState=103;
+                    Data.AniState=(int)AniStates.injure_added;
                 }
-                else Data.AniState=3;
+                else Data.AniState=(int)AniStates.injure;
             }
             else
             {
                 GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-                Data.AniState=4;
-                StartCoroutine(StateChange(5,2,Data.AniState));
+                Data.AniState=(int)AniStates.lie1;
+                StartCoroutine(StateChange((int)AniStates.standUp,2,Data.AniState));
                 Data.IsProtected=true;
                 Invoke("IsLieRecover",2.3f);
             }
@@ -218,21 +218,21 @@ public class Enemy_Basic : MonoBehaviour
         bool IsHit=Physics.Raycast(LandPos.transform.position,Vector3.down,out hit,0.3f);
         if(IsHit==true)
         {
-            if(hit.transform.gameObject.layer==12)
+            if(hit.transform.gameObject.layer==(int)Layers.Floor)
             {
                 IsFloat=false;
-                if(Data.AniState==2)
+                if(Data.AniState==(int)AniStates.jump)
                 {
-                    Data.AniState=0;
+                    Data.AniState=(int)AniStates.idle;
                     Instantiate(Audio_Land,transform.position,transform.rotation);
                 }
             }
             else
             {
                 IsFloat=true;
-                if(Data.AniState==0 || Data.AniState==1)
+                if(Data.AniState==(int)AniStates.idle || Data.AniState==(int)AniStates.walk)
                 {
-                    Data.AniState=2;
+                    Data.AniState=(int)AniStates.jump;
                     Instantiate(Audio_Jump,transform.position,transform.rotation);
                 }
             }
@@ -240,9 +240,9 @@ public class Enemy_Basic : MonoBehaviour
         else
         {
                 IsFloat=true;
-            if(Data.AniState==0 || Data.AniState==1)
+            if(Data.AniState==(int)AniStates.idle || Data.AniState==(int)AniStates.walk)
             {
-                Data.AniState=2;
+                Data.AniState=(int)AniStates.jump;
                 Instantiate(Audio_Jump,transform.position,transform.rotation);
             }
         }

@@ -29,7 +29,7 @@ public class Enemy_Dunbing : Enemy_Basic
         if(Data.HP<=0)
         {
             GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-            Data.AniState=4;//死亡状态
+            Data.AniState=(int)AniStates.lie1;//死亡状态
             Data.IsProtected=true;
             //不要碰撞盒 和音乐
             Invoke("des",3);
@@ -41,23 +41,23 @@ public class Enemy_Dunbing : Enemy_Basic
         else
         {
             //倒地判定
-            if(ShieldProtect==true || Down==0 || Down==1)
+            if(ShieldProtect==true || Down==(int)DamageDowns.noDown || Down==(int)DamageDowns.down1)
             {
                 if(ShieldProtect==false)
                 {
                     GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-                    if(Data.AniState==3)
+                    if(Data.AniState==(int)AniStates.injure)
                     {
-                        Data.AniState=103;
+                        Data.AniState=(int)AniStates.injure_added;
                     }
-                    else Data.AniState=3;
+                    else Data.AniState=(int)AniStates.injure;
                 }
             }
             else
             {
                 GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-                Data.AniState=4;
-                StartCoroutine(StateChange(5,2,Data.AniState));
+                Data.AniState=(int)AniStates.lie1;
+                StartCoroutine(StateChange((int)AniStates.standUp,2,Data.AniState));
                 Data.IsProtected=true;
                 Invoke("IsLieRecover",2.3f);
             }

@@ -18,7 +18,7 @@ public class Enemy_EliteGongbing : Enemy_Gongbing
     }
     new void Attack()
     {
-        if(Data.AniState!=0 && Data.AniState!=1)
+        if(Data.AniState!=(int)AniStates.idle && Data.AniState!=(int)AniStates.walk)
             return;
         if(AttackCount<AttackInterim ||Data.CanAttack==false)
             return;
@@ -27,12 +27,12 @@ public class Enemy_EliteGongbing : Enemy_Gongbing
             ChangeDir();
             if(Mathf.Abs(DisWithHero.x)<=CloseAttack_Dis)
             {
-                Data.AniState=6;
-                StartCoroutine(Damage(Data.Damage,DamageDelay,Data.AtForce_1,0,Data.AniState));
+                Data.AniState=(int)AniStates.attack1;
+                StartCoroutine(Damage(Data.Damage,DamageDelay,Data.AtForce_1,(int)DamageDowns.noDown,Data.AniState));
             }
             else
             {
-                Data.AniState=7;
+                Data.AniState=(int)AniStates.attack2;
                 StartCoroutine(LaunchArrow(DamageDelay,Data.AniState));
             }
             AttackCount=0f;
@@ -49,7 +49,7 @@ public class Enemy_EliteGongbing : Enemy_Gongbing
         if(Data.HP<=0)
         {
             GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-            Data.AniState=4;//死亡状态
+            Data.AniState=(int)AniStates.lie1;//死亡状态
             Data.IsProtected=true;
             //不要碰撞盒 和音乐
             Invoke("des",3);
@@ -61,32 +61,32 @@ public class Enemy_EliteGongbing : Enemy_Gongbing
         else
         {
             //倒地判定
-            if(Down==0)
+            if(Down==(int)DamageDowns.noDown)
             {
-                if(Data.AniState!=6)
+                if(Data.AniState!=(int)AniStates.attack1)
                 {
                     GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-                    if(Data.AniState==3)
+                    if(Data.AniState==(int)AniStates.injure)
                     {
-                        Data.AniState=103;
+                        Data.AniState=(int)AniStates.injure_added;
                     }
-                    else Data.AniState=3;
+                    else Data.AniState=(int)AniStates.injure;
                 }
             }
-            else if(Down==1)
+            else if(Down==(int)DamageDowns.down1)
             {
                 GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-                    if(Data.AniState==3)
+                    if(Data.AniState==(int)AniStates.injure)
                     {
-                        Data.AniState=103;
+                        Data.AniState=(int)AniStates.injure_added;
                     }
-                    else Data.AniState=3;
+                    else Data.AniState=(int)AniStates.injure;
             }
             else
             {
                 GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-                Data.AniState=4;
-                StartCoroutine(StateChange(5,2,Data.AniState));
+                Data.AniState=(int)AniStates.lie1;
+                StartCoroutine(StateChange((int)AniStates.standUp,2,Data.AniState));
                 Data.IsProtected=true;
                 Invoke("IsLieRecover",2.3f);
             }

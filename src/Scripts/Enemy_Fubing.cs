@@ -20,7 +20,7 @@ public class Enemy_Fubing : Enemy_Basic
     }
     new void Attack()
     {
-        if(Data.AniState!=0 && Data.AniState!=1)
+        if(Data.AniState!=(int)AniStates.idle && Data.AniState!=(int)AniStates.walk)
             return;
         if(AttackCount<AttackInterim ||Data.CanAttack==false)
             return;
@@ -35,36 +35,36 @@ public class Enemy_Fubing : Enemy_Basic
                 int rand=Random.Range(1,4);
                 if(rand==1)
                 {
-                    Data.AniState=6;
-                    StartCoroutine(Damage(Data.Damage,DamageDelay,Data.AtForce_1,0,Data.AniState));
+                    Data.AniState=(int)AniStates.attack1;
+                    StartCoroutine(Damage(Data.Damage,DamageDelay,Data.AtForce_1,(int)DamageDowns.noDown,Data.AniState));
                 }
                 else if(rand==2)
                 {
-                    Data.AniState=7;
-                    StartCoroutine(Damage(Data.Damage,DamageDelay,Data.AtForce_1,0,Data.AniState));
+                    Data.AniState=(int)AniStates.attack2;
+                    StartCoroutine(Damage(Data.Damage,DamageDelay,Data.AtForce_1,(int)DamageDowns.noDown,Data.AniState));
                 }
                 else
                 {
-                    Data.AniState=8;
+                    Data.AniState=(int)AniStates.attack3;
                     int dir;
                     if(FaceDir>0)
                         dir=1;
                     else dir=-1;
                     GetComponent<Rigidbody>().AddForce(Vector3.up*JumpUpForce);
                     GetComponent<Rigidbody>().AddForce(Vector3.right*JumpForwardForce*dir*0.5f);
-                    StartCoroutine(Damage(Data.Damage,JumpDamageDelay,Data.AtForce_1,1,Data.AniState));
+                    StartCoroutine(Damage(Data.Damage,JumpDamageDelay,Data.AtForce_1,(int)DamageDowns.down1,Data.AniState));
                 }
             }
             else
             {
-                Data.AniState=8;
+                Data.AniState=(int)AniStates.attack3;
                 int dir;
                 if(FaceDir>0)
                     dir=1;
                 else dir=-1;
                 GetComponent<Rigidbody>().AddForce(Vector3.up*JumpUpForce);
                 GetComponent<Rigidbody>().AddForce(Vector3.right*JumpForwardForce*dir);
-                StartCoroutine(Damage(Data.Damage,JumpDamageDelay,Data.AtForce_1,1,Data.AniState));
+                StartCoroutine(Damage(Data.Damage,JumpDamageDelay,Data.AtForce_1,(int)DamageDowns.down1,Data.AniState));
             }
         }
     }
@@ -77,7 +77,7 @@ public class Enemy_Fubing : Enemy_Basic
         if(Data.HP<=0)
         {
             GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-            Data.AniState=4;//死亡状态
+            Data.AniState=(int)AniStates.lie1;//死亡状态
             Data.IsProtected=true;
             //不要碰撞盒 和音乐
             Invoke("des",3);
@@ -89,23 +89,23 @@ public class Enemy_Fubing : Enemy_Basic
         else
         {
             //倒地判定
-            if(Down==0 || Down==1)
+            if(Down==(int)DamageDowns.noDown || Down==(int)DamageDowns.down1)
             {
-                if(Data.AniState!=8)
+                if(Data.AniState!=(int)AniStates.attack3)
                 {
                     GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-                    if(Data.AniState==3)
+                    if(Data.AniState==(int)AniStates.injure)
                     {
-                        Data.AniState=103;
+                        Data.AniState=(int)AniStates.injure_added;
                     }
-                    else Data.AniState=3;
+                    else Data.AniState=(int)AniStates.injure;
                 }
             }
             else
             {
                 GetComponent<Rigidbody>().AddForce(Vector3.right*Force*Damage_dir);
-                Data.AniState=4;
-                StartCoroutine(StateChange(5,2,Data.AniState));
+                Data.AniState=(int)AniStates.lie1;
+                StartCoroutine(StateChange((int)AniStates.standUp,2,Data.AniState));
                 Data.IsProtected=true;
                 Invoke("IsLieRecover",2.3f);
             }

@@ -552,7 +552,7 @@ public class Hero_Control : MonoBehaviour
 
         if (Land1 || Land2 || Land3)
         {
-            if (Land1 && lp1.transform.gameObject.layer == 12)
+            if (Land1 && lp1.transform.gameObject.layer == (int)Layers.Floor)
             {
                 if (IsFloat)
                 {
@@ -575,7 +575,7 @@ public class Hero_Control : MonoBehaviour
                     HasJump_2 = false;
                 }
             }
-            else if (Land2 && lp2.transform.gameObject.layer == 12)
+            else if (Land2 && lp2.transform.gameObject.layer == (int)Layers.Floor)
             {
                 if (IsFloat)
                 {
@@ -598,7 +598,7 @@ public class Hero_Control : MonoBehaviour
                     HasJump_2 = false;
                 }
             }
-            else if (Land3 && lp3.transform.gameObject.layer == 12)
+            else if (Land3 && lp3.transform.gameObject.layer == (int)Layers.Floor)
             {
                 if (IsFloat)
                 {

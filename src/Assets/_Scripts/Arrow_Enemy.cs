@@ -25,7 +25,7 @@ public class Arrow_Enemy : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-        if(other.gameObject.layer==12)
+        if(other.gameObject.layer==(int)Layers.Floor)
         {
             Destroy(this.gameObject);
         }

@@ -42,7 +42,7 @@ public class Stone_Enemy : MonoBehaviour
     {
         if (!Hashit)
         {
-            if (other.gameObject.layer == 12 && !other.CompareTag("Toushi_Stone"))
+            if (other.gameObject.layer == (int)Layers.Floor && !other.CompareTag("Toushi_Stone"))
                 Hit();
             if (other.CompareTag("Hero"))
             {
