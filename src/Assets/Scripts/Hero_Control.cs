@@ -308,14 +308,14 @@ public class Hero_Control : MonoBehaviour
         }
         if (Data.State == 4 || Data.State >= 5 && Data.State <= 8 || Data.State >= 13 && Data.State <= 15 || Data.State == 17 || Data.State >= 19 && Data.State <= 23)
         {
-            var v = FaceDir > 0 ? 1 : -1;
+            var dir = FaceDir > 0 ? 1 : -1;
             if (Input.GetKey(KeyCode.D) || JoyStick.dir == 1)
             {
-                transform.Translate(Vector3.forward * speed * Time.deltaTime * v);
+                transform.Translate(Vector3.forward * speed * Time.deltaTime * dir);
             }
             if (Input.GetKey(KeyCode.A) || JoyStick.dir == -1)
             {
-                transform.Translate(Vector3.forward * speed * Time.deltaTime * v * -1);
+                transform.Translate(Vector3.forward * speed * Time.deltaTime * dir * -1);
             }
         }
     }
@@ -333,8 +333,8 @@ public class Hero_Control : MonoBehaviour
                     if (RollCount >= RollInterim)
                     {
                         ChangeDir();
-                        var v = FaceDir > 0 ? 1 : -1;
-                        GetComponent<Rigidbody>().AddForce(Vector3.right * Data.RollForce * v);
+                        var dir = FaceDir > 0 ? 1 : -1;
+                        GetComponent<Rigidbody>().AddForce(Vector3.right * Data.RollForce * dir);
                         if (LastRollState == 17)
                         {
                             Data.State = 117;
@@ -432,8 +432,8 @@ public class Hero_Control : MonoBehaviour
     private void H_ChargeAttack()
     {
         ChangeDir();
-        var v = FaceDir > 0 ? 1 : -1;
-        GetComponent<Rigidbody>().AddForce(Vector3.right * Data.RotateForce * v);
+        var dir = FaceDir > 0 ? 1 : -1;
+        GetComponent<Rigidbody>().AddForce(Vector3.right * Data.RotateForce * dir);
         HasAttack = true;
         Invoke("IsAttackRecover", H_AtInterim);
         Data.State = 22;
@@ -730,26 +730,26 @@ public class Hero_Control : MonoBehaviour
         yield return new WaitForSeconds(time);
         if (Data.State == PreState || PreState == -1)
         {
-            Collider[] enemy = null;
+            Collider[] colliders = null;
             switch (AttackType)
             {
                 case 1:
-                    enemy = Physics.OverlapSphere(HitPos_1_S_At.transform.position, 0.8f);
+                    colliders = Physics.OverlapSphere(HitPos_1_S_At.transform.position, 0.8f);
                     break;
                 case 2:
-                    enemy = Physics.OverlapSphere(HitPos_2_H_At.transform.position, 1f);
+                    colliders = Physics.OverlapSphere(HitPos_2_H_At.transform.position, 1f);
                     break;
                 case 3:
-                    enemy = Physics.OverlapSphere(HitPos_3_S_Ch.transform.position, 1f);
+                    colliders = Physics.OverlapSphere(HitPos_3_S_Ch.transform.position, 1f);
                     break;
                 case 4:
-                    enemy = Physics.OverlapSphere(HitPos_4_H_Ch.transform.position, 1.3f);
+                    colliders = Physics.OverlapSphere(HitPos_4_H_Ch.transform.position, 1.3f);
                     break;
                 case 5:
-                    enemy = Physics.OverlapSphere(HitPos_5_Kick.transform.position, 0.25f);
+                    colliders = Physics.OverlapSphere(HitPos_5_Kick.transform.position, 0.25f);
                     break;
             }
-            foreach (Collider col in enemy)
+            foreach (Collider col in colliders)
             {
                 if (col.CompareTag("Enemy"))
                 {
@@ -759,39 +759,38 @@ public class Hero_Control : MonoBehaviour
                     }
                     else
                     {
-                        var v = col.transform.position.x - transform.position.x > 0 ? 1 : -1;
+                        var dir = col.transform.position.x - transform.position.x > 0 ? 1 : -1;
                         switch (col.GetComponent<Enemy_Data>().EnemyType)
                         {
                             case 1:
-                                col.GetComponent<Enemy_Basic>().Hurt(damage, v, Force, Down);
+                                col.GetComponent<Enemy_Basic>().Hurt(damage, dir, Force, Down);
                                 break;
                             case 2:
-                                col.GetComponent<Enemy_Basic>().Hurt(damage, v, Force, Down);
+                                col.GetComponent<Enemy_Basic>().Hurt(damage, dir, Force, Down);
                                 break;
                             case 3:
-                                col.GetComponent<Enemy_Gongbing>().Hurt(damage, v, Force, Down);
+                                col.GetComponent<Enemy_Gongbing>().Hurt(damage, dir, Force, Down);
                                 break;
                             case 4:
-                                col.GetComponent<Enemy_Fubing>().Hurt(damage, v, Force, Down);
+                                col.GetComponent<Enemy_Fubing>().Hurt(damage, dir, Force, Down);
                                 break;
                             case 5:
-                                col.GetComponent<Enemy_Dunbing>().Hurt(damage, v, Force, Down);
+                                col.GetComponent<Enemy_Dunbing>().Hurt(damage, dir, Force, Down);
                                 break;
                             case 6:
-                                col.GetComponent<Enemy_Toushibing>().Hurt(damage, v, Force, Down);
+                                col.GetComponent<Enemy_Toushibing>().Hurt(damage, dir, Force, Down);
                                 break;
                             case 7:
-                                col.GetComponent<Enemy_Taidaobing>().Hurt(damage, v, Force, Down);
+                                col.GetComponent<Enemy_Taidaobing>().Hurt(damage, dir, Force, Down);
                                 break;
                             case 8:
-                                col.GetComponent<Enemy_EliteGongbing>().Hurt(damage, v, Force, Down);
+                                col.GetComponent<Enemy_EliteGongbing>().Hurt(damage, dir, Force, Down);
                                 break;
                         }
 
                         if (AttackType == 5)
                         {
-                            var AS = Random.Range(1, 3);
-                            switch (AS)
+                            switch (Random.Range(1, 3))
                             {
                                 case 1:
                                     Instantiate(Audio_KickHit1, transform.position, transform.rotation);
@@ -806,8 +805,7 @@ public class Hero_Control : MonoBehaviour
                             if (col.GetComponent<Enemy_Data>().EnemyType == 5 &&
                                 col.GetComponent<Enemy_Dunbing>().ShieldProtect)
                             {
-                                var AS = Random.Range(1, 3);
-                                switch (AS)
+                                switch (Random.Range(1, 3))
                                 {
                                     case 1:
                                         Instantiate(Audio_HitWood1, transform.position, transform.rotation);
@@ -819,8 +817,7 @@ public class Hero_Control : MonoBehaviour
                             }
                             else
                             {
-                                var AS = Random.Range(1, 5);
-                                switch (AS)
+                                switch (Random.Range(1, 5))
                                 {
                                     case 1:
                                         Instantiate(Audio_SwordHit1, transform.position, transform.rotation);
@@ -842,12 +839,11 @@ public class Hero_Control : MonoBehaviour
                 //对活动巨石起作用
                 else if (col.CompareTag("ActiveStone"))
                 {
-                    var v = col.transform.position.x - transform.position.x > 0 ? 1 : -1;
+                    var dir = col.transform.position.x - transform.position.x > 0 ? 1 : -1;
                     if (AttackType == 5)
                     {
-                        col.GetComponent<Rigidbody>().AddForce(Vector3.right * Data.KickForce2 * v);
-                        var AS = Random.Range(1, 3);
-                        switch (AS)
+                        col.GetComponent<Rigidbody>().AddForce(Vector3.right * Data.KickForce2 * dir);
+                        switch (Random.Range(1, 3))
                         {
                             case 1:
                                 Instantiate(Audio_KickHit1, transform.position, transform.rotation);
@@ -860,10 +856,10 @@ public class Hero_Control : MonoBehaviour
                 }
                 else if (col.CompareTag("Switch"))
                 {
-                    var v = col.transform.position.x - transform.position.x > 0 ? 1 : -1;
+                    var dir = col.transform.position.x - transform.position.x > 0 ? 1 : -1;
                     if (AttackType == 5)
                     {
-                        col.GetComponent<Switch1>().Turn(v);
+                        col.GetComponent<Switch1>().Turn(dir);
                         Instantiate(Audio_KickHit1, transform.position, transform.rotation);
                     }
                 }
@@ -878,8 +874,7 @@ public class Hero_Control : MonoBehaviour
                         }
                         else
                         {
-                            var AS = Random.Range(1, 3);
-                            switch (AS)
+                            switch (Random.Range(1, 3))
                             {
                                 case 1:
                                     Instantiate(Audio_HitWood1, transform.position, transform.rotation);
@@ -902,8 +897,7 @@ public class Hero_Control : MonoBehaviour
                         }
                         else
                         {
-                            var AS = Random.Range(1, 3);
-                            switch (AS)
+                            switch (Random.Range(1, 3))
                             {
                                 case 1:
                                     Instantiate(Audio_HitWood1, transform.position, transform.rotation);

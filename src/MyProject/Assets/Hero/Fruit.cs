@@ -10,15 +10,15 @@ public class Fruit : MonoBehaviour
     {
         if (other.CompareTag("Hero"))
         {
-            float temp1 = other.GetComponent<Hero_Data>().HP;
-            float temp2 = other.GetComponent<Hero_Data>().MaxHP;
-            if (temp1 + HP < temp2)
+            float HeroHP = other.GetComponent<Hero_Data>().HP;
+            float HeroMaxHP = other.GetComponent<Hero_Data>().MaxHP;
+            if (HeroHP + HP < HeroMaxHP)
             {
                 other.GetComponent<Hero_Data>().HP += HP;
             }
             else
             {
-                other.GetComponent<Hero_Data>().HP = temp2;
+                other.GetComponent<Hero_Data>().HP = HeroMaxHP;
             }
             Instantiate(Audio, transform.position, transform.rotation);
             GameObject.Find("UI").GetComponent<System_Data>().Score += Score;

@@ -78,10 +78,10 @@ public class Enemy_Gongbing : Enemy_Basic
         yield return new WaitForSeconds(time);
         if (Data.AniState == PreState || PreState == -1)
         {
-            GameObject A = Instantiate(Arrow, LaunchPos.transform.position, LaunchPos.transform.rotation);
-            A.GetComponent<Arrow_Enemy>().damage = Data.Damage;
-            A.GetComponent<Arrow_Enemy>().force = Data.AtForce_2;
-            A.GetComponent<Arrow_Enemy>().Target = Hero.transform.Find("TargetPos").gameObject;
+            GameObject arrow = Instantiate(Arrow, LaunchPos.transform.position, LaunchPos.transform.rotation);
+            arrow.GetComponent<Arrow_Enemy>().damage = Data.Damage;
+            arrow.GetComponent<Arrow_Enemy>().force = Data.AtForce_2;
+            arrow.GetComponent<Arrow_Enemy>().Target = Hero.transform.Find("TargetPos").gameObject;
             Model_Arrow.SetActive(false);
             Invoke("Model_Arrow_appear", 2);
         }

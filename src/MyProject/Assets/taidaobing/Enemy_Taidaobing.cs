@@ -209,8 +209,8 @@ public class Enemy_Taidaobing : MonoBehaviour
                 if (AttackCount1 >= AttackInterim1 && Mathf.Abs(DisWithHero.x) <= CloseAttackDis)
                 {
                     ChangeDir();
-                    int PregressArg = Random.Range(1, 101);
-                    if(PregressArg <= 30)
+                    int rand = Random.Range(1, 101);
+                    if(rand <= 30)
                     {
                         if (Random.Range(1, 3) == 1)
                             Data.AniState = (int)AniStates.attack1;
@@ -221,7 +221,7 @@ public class Enemy_Taidaobing : MonoBehaviour
                         Invoke("IsAttackRecover", Data.AttackStay);
                         StartCoroutine(Damage((int)HitPosIndex.Attack1, NormalAttackDamage, 0.5f, Data.AtForce_1, (int)DamageDowns.noDown, Data.AniState));
                     }
-                    else if(PregressArg <= 50)
+                    else if(rand <= 50)
                     {
                         Data.AniState = (int)AniStates.attack3;
                         AttackCount1 = 0;
@@ -230,7 +230,7 @@ public class Enemy_Taidaobing : MonoBehaviour
                         StartCoroutine(Damage((int)HitPosIndex.Attack1, DoubleAttackDamage, 0.5f, Data.AtForce_1, (int)DamageDowns.noDown, Data.AniState));
                         StartCoroutine(Damage((int)HitPosIndex.Attack1, DoubleAttackDamage, 0.9f, Data.AtForce_1, (int)DamageDowns.noDown, Data.AniState));
                     }
-                    else if(PregressArg <= 70)
+                    else if(rand <= 70)
                     {
                         Data.AniState = (int)AniStates.attack4;
                         AttackCount1 = 0;
@@ -269,8 +269,8 @@ public class Enemy_Taidaobing : MonoBehaviour
                 if (AttackCount2 >= AttackInterim2 && Mathf.Abs(DisWithHero.x) > CloseAttackDis && Mathf.Abs(DisWithHero.x) <= MidAttackDis)
                 {
                     ChangeDir();
-                    int PregressArg = Random.Range(1, 4);
-                    if (PregressArg == 1) //突刺（冲锋）
+                    int rand = Random.Range(1, 4);
+                    if (rand == 1) //突刺（冲锋）
                     {
                         Data.AniState = (int)AniStates.attack5;
                         AttackCount2 = 0;
@@ -279,7 +279,7 @@ public class Enemy_Taidaobing : MonoBehaviour
                         StartCoroutine(AddForce(0.3f, Data.AniState));
                         StartCoroutine(Damage((int)HitPosIndex.Attack1, TujinAttackDamage, 0.55f, Data.AtForce_1, (int)DamageDowns.down1, Data.AniState));
                     }
-                    else if (PregressArg == 2) //突刺（追击）
+                    else if (rand == 2) //突刺（追击）
                     {
                         Data.AniState = (int)AniStates.attack6;
                         AttackCount2 = 0;
@@ -314,7 +314,7 @@ public class Enemy_Taidaobing : MonoBehaviour
                     AttackCount3 = 0;
                     IsAttack = true;
                     Invoke("IsAttackRecover", Data.AttackStay);
-                    StartCoroutine(LaunchArrow(0.5f, Data.AniState));
+                    StartCoroutine(LaunchKnife(0.5f, Data.AniState));
                 }
             }
         }
@@ -490,8 +490,7 @@ public class Enemy_Taidaobing : MonoBehaviour
                     {
                         int damage_dir = col.transform.position.x - transform.position.x > 0? 1 : -1;
                         col.GetComponent<Hero_Control>().Hurt(damage, damage_dir, Data.AtForce_1, Down);
-                        int Hit_audio = Random.Range(1, 5);
-                        switch (Hit_audio)
+                        switch (Random.Range(1, 5))
                         {
                             case 1:
                                 Instantiate(Audio_SwordHit1, transform.position, transform.rotation);
@@ -513,15 +512,15 @@ public class Enemy_Taidaobing : MonoBehaviour
     }
 
 
-    private IEnumerator LaunchArrow(float time, int PreState = -1)
+    private IEnumerator LaunchKnife(float time, int PreState = -1)
     {
         yield return new WaitForSeconds(time);
         if (Data.AniState == PreState || PreState == -1)
         {
-            GameObject A = Instantiate(Flyingknight, LaunchPos.transform.position, LaunchPos.transform.rotation);
-            A.GetComponent<Arrow_Enemy>().damage = FeidaoAttackDamage;
-            A.GetComponent<Arrow_Enemy>().force = Data.AtForce_2;
-            A.GetComponent<Arrow_Enemy>().Target = Hero.transform.Find("TargetPos").gameObject;
+            GameObject knife = Instantiate(Flyingknight, LaunchPos.transform.position, LaunchPos.transform.rotation);
+            knife.GetComponent<Arrow_Enemy>().damage = FeidaoAttackDamage;
+            knife.GetComponent<Arrow_Enemy>().force = Data.AtForce_2;
+            knife.GetComponent<Arrow_Enemy>().Target = Hero.transform.Find("TargetPos").gameObject;
         }
     }
 

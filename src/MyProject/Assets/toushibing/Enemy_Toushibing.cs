@@ -57,7 +57,7 @@ public class Enemy_Toushibing: Enemy_Basic
                     else
                     {
                         Data.AniState = (int)AniStates.attack2;
-                        StartCoroutine(LaunchArrow(0.8f, Data.AniState));
+                        StartCoroutine(LaunchStone(0.8f, Data.AniState));
                     }
                     AttackCount = 0;
                     IsAttack = true;
@@ -105,15 +105,15 @@ public class Enemy_Toushibing: Enemy_Basic
         }
     }
 
-    private IEnumerator LaunchArrow(float time, int PreState = -1)
+    private IEnumerator LaunchStone(float time, int PreState = -1)
     {
         yield return new WaitForSeconds(time);
         if (Data.AniState == PreState || PreState == -1)
         {
-            GameObject A = Instantiate(Stone, LaunchPos.transform.position, LaunchPos.transform.rotation);
-            A.GetComponent<Stone_Enemy>().damage = Data.Damage2;
-            A.GetComponent<Stone_Enemy>().force = Data.AtForce_2;
-            A.GetComponent<Stone_Enemy>().Target = Hero.transform.Find("TargetPos2").gameObject;
+            GameObject stone = Instantiate(Stone, LaunchPos.transform.position, LaunchPos.transform.rotation);
+            stone.GetComponent<Stone_Enemy>().damage = Data.Damage2;
+            stone.GetComponent<Stone_Enemy>().force = Data.AtForce_2;
+            stone.GetComponent<Stone_Enemy>().Target = Hero.transform.Find("TargetPos2").gameObject;
             Model_Stone.SetActive(false);
         }
     }

@@ -10,9 +10,9 @@ public class SceneChange : MonoBehaviour
     {
         if (other.CompareTag("Hero"))
         {
-            GameObject C = GameObject.Find("UI").transform.Find("黑屏界面").Find("黑屏").gameObject;
-            C.SetActive(true);
-            C.GetComponent<BlackScreen>().App();
+            GameObject BlackScreen = GameObject.Find("UI").transform.Find("黑屏界面").Find("黑屏").gameObject;
+            BlackScreen.SetActive(true);
+            BlackScreen.GetComponent<BlackScreen>().App();
             Invoke("Load", 1);
         }
     }

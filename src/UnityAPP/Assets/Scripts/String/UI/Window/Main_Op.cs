@@ -11,9 +11,9 @@ public class Main_Op : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("SceneNum", 0) != 0)
         {
-            GameObject Windows = GameObject.Find("主界面UI").transform.Find("窗口").Find("确认覆盖存档窗口").gameObject;
-            Windows.SetActive(true);
-            Windows.GetComponent<Animator>().Play("窗口出现");
+            GameObject Window = GameObject.Find("主界面UI").transform.Find("窗口").Find("确认覆盖存档窗口").gameObject;
+            Window.SetActive(true);
+            Window.GetComponent<Animator>().Play("窗口出现");
         }
         else
         {
@@ -26,9 +26,9 @@ public class Main_Op : MonoBehaviour
         if (PlayerPrefs.GetInt("SceneNum", 0) != 0)
         {
             int SceneNum = PlayerPrefs.GetInt("SceneNum");
-            GameObject C= GameObject.Find("主界面UI").transform.Find("黑屏").Find("黑屏").gameObject;
-            C.SetActive(true);
-            C.GetComponent<Animator>().Play("黑屏淡入");
+            GameObject BlackScreen = GameObject.Find("主界面UI").transform.Find("黑屏").Find("黑屏").gameObject;
+            BlackScreen.SetActive(true);
+            BlackScreen.GetComponent<Animator>().Play("黑屏淡入");
             StartCoroutine(ChangeScene(1,SceneNum));
         }
     }
@@ -51,9 +51,9 @@ public class Main_Op : MonoBehaviour
 
     public void Cover_No()
     {
-        GameObject Windows = GameObject.Find("主界面UI").transform.Find("窗口").Find("确认覆盖存档窗口").gameObject;
-        Windows.GetComponent<Animator>().Play("窗口关闭");
-        StartCoroutine(Set_active(Windows, 0.5f, false));
+        GameObject Window = GameObject.Find("主界面UI").transform.Find("窗口").Find("确认覆盖存档窗口").gameObject;
+        Window.GetComponent<Animator>().Play("窗口关闭");
+        StartCoroutine(Set_active(Window, 0.5f, false));
     }
 
 
@@ -68,9 +68,9 @@ public class Main_Op : MonoBehaviour
 
     private void StartGame()
     {
-        GameObject C = GameObject.Find("主界面UI").transform.Find("黑屏").Find("黑屏").gameObject;
-        C.SetActive(true);
-        C.GetComponent<Animator>().Play("黑屏淡入");
+        GameObject BlackScreen = GameObject.Find("主界面UI").transform.Find("黑屏").Find("黑屏").gameObject;
+        BlackScreen.SetActive(true);
+        BlackScreen.GetComponent<Animator>().Play("黑屏淡入");
         Invoke("ChangeToFirstScene", 1);
     }
 
